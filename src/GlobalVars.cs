@@ -3,6 +3,13 @@ using UnityEngine;
 [System.Serializable]
 public class GlobalVars : MonoBehaviour {
 
+	/// <summary>
+	/// Game modes as GlobalVars.mode holds them.
+	/// </summary>
+	public static class MODE {
+		public const int Classic = 1;
+	}
+
 	[System.NonSerialized]
 	public static bool canRotate;
 	[System.NonSerialized]
