@@ -333,10 +333,10 @@ namespace UnityEngine
 		/// <summary>Loads a scene at once, as at the start of the game.</summary>
 		public static void LoadLevel(string name)
 		{
+			Action build;
+			if (name == null || !sceneBuilders.TryGetValue(name, out build)) { Log.Add("Error: level '" + name + "' is not in the build"); return; }
 			foreach (GameObject g in scene.ToList()) if (g.transform.parent == null) Dispose(g, true);
 			scene.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear(); overlaps.Clear();
-			Action build;
-			if (!sceneBuilders.TryGetValue(name, out build)) { Log.Add("Error: level '" + name + "' is not in the build"); return; }
 			Application.loadedLevelName = name;
 			Application.loadedLevel = sceneOrder.IndexOf(name);
 			building = true;
