@@ -17,6 +17,8 @@ public partial class Host
 	public Host(int seed = 1)
 	{
 		Engine.Reset();
+		// A new run of the game: the scripts' static state starts over too.
+		typeof(GlobalVars).TypeInitializer.Invoke(null, null);
 		UnityEngine.Random.seed = seed;
 		AddMenus();
 		AddLevels();
@@ -143,7 +145,7 @@ public partial class Host
 	{
 		Camera camera = Camera.main;
 		if (camera == null) return new Collider[0];
-		return Engine.Objects.Where(g => g.active).Select(g => g.collider).Where(c => c != null && c.enabled && !c.isTrigger && OnScreen(camera.WorldToScreenPoint(c.bounds.center)));
+		return Engine.Objects.Where(g => g.active).Select(g => g.collider).Where(c => c != null && c.enabled && OnScreen(camera.WorldToScreenPoint(c.bounds.center)));
 	}
 
 	static bool OnScreen(Vector3 p) { return p.z > 0 && p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height; }
@@ -180,8 +182,15 @@ public partial class Host
 			s.AppendFormat("  \"{0}\": {1}\n", g.name, g.guiText.text.Replace("\n", " "));
 		foreach (KeyValuePair<Rect, Texture> d in Engine.Drawn)
 			s.AppendFormat(CultureInfo.InvariantCulture, "  bar {0} {1:F0}x{2:F0} at {3:F0},{4:F0}\n", d.Value == null ? "-" : d.Value.name, d.Key.width, d.Key.height, d.Key.x, d.Key.y);
-		string world = string.Join(", ", Clickable().GroupBy(c => c.name).Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key));
+		string world = string.Join(", ", Clickable().GroupBy(c => c.name).Select(g =>
+		{
+			Vector3 p = Camera.main.WorldToScreenPoint(g.First().bounds.center);
+			return string.Format(CultureInfo.InvariantCulture, "{0}{1} at {2:F0},{3:F0}", g.Key, g.Count() > 1 ? " x" + g.Count() : "", p.x, p.y);
+		}));
 		if (world != "") s.Append("  world: ").Append(world).Append('\n');
+		string made = string.Join(", ", Engine.Objects.Where(g => g.active && g.transform.parent == null && g.name.EndsWith("(Clone)") && g.collider == null
+			&& g.transform.GetComponentInChildren<GUITexture>() == null).Select(g => g.name).Distinct());
+		if (made != "") s.Append("  also: ").Append(made).Append('\n');
 		foreach (string line in Engine.Log) s.Append("  log: ").Append(line).Append('\n');
 		Engine.Log.Clear();
 		if (Engine.QuitRequested) s.Append("  the game quit\n");

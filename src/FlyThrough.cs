@@ -64,7 +64,7 @@ public class FlyThrough : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Slides left at 25 units per second while x is above 4.2, then snaps x to damping and ends.
+	/// Slides left at 25 units per second while x is above 4.2, then snaps x to damping and starts RotationEffect.
 	/// </summary>
 	public IEnumerator Intro () {
 		while (true) {
@@ -87,6 +87,7 @@ public class FlyThrough : MonoBehaviour {
 			
 			yield return null;
 		}
+		StartCoroutine("RotationEffect");
 	}
 
 	/// <summary>
@@ -123,6 +124,9 @@ public class FlyThrough : MonoBehaviour {
 
 	public void SwitchCamera () {
 		mainCamera.active = true;
+		// The level begins: the HUD shows, the waves start and the main camera can zoom.
+		GlobalVars.canRotate = true;
+		mainCamera.SendMessage("StartZoom");
 		Destroy(gameObject);
 	}
 

@@ -24,9 +24,9 @@ public class InstallUpdateTurret : MonoBehaviour {
 				pos = Camera.main.WorldToScreenPoint(transform.position);
 				pos.x -= fullsize.x * 0.5f;
 				pos.y = Screen.height - pos.y - 15;
-				// Fill grows with progress and is capped at the full width; at 60 wide, progress
-				// 90 gives 15.
-				size.x = Mathf.Min(Mathf.Round(progress / fullsize.x * 10), fullsize.x);
+				// Fill grows in proportion to progress and is capped at the full width; at 60 wide,
+				// progress 90 gives 54.
+				size.x = Mathf.Min(Mathf.Round(progress / 100 * fullsize.x), fullsize.x);
 				// Tied to OnGUI calls, which can happen several times a frame, so the bar can fill
 				// faster than 25 per second.
 				progress += Time.deltaTime * 25;
