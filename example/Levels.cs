@@ -1,13 +1,15 @@
 // The level scenes (Level1 ... Level9 share one layout) and the resources they load. The field: a path along x from
-// the enemy start at x -6 to the castle at x 6, an alternate path through the gates at z -2, bases at z 1 facing the
-// path; the main camera looks down on it from its pivot, so the field fills the middle of the screen and the level's
+// the enemy start at x -6 to the castle at x 6, an alternate path through the gates at z -2, bases beside them; the
+// main camera looks down on it from its pivot, so the field fills the middle of the screen and the level's
 // buttons sit in the top and bottom rows of the grid.
 using UnityEngine;
 
 public partial class Host
 {
-	public static readonly Vector3[] BasePlaces = { new Vector3(-4, 0, 1), new Vector3(-2, 0, 1), new Vector3(0, 0, 1), new Vector3(2, 0, 1), new Vector3(4, 0, 1), new Vector3(-3, 0, -1) };
-	public const int StartCash = 250;
+	/// <summary>Bases north of the path, facing it, then between the two paths, facing the main one.</summary>
+	public static readonly Vector3[] BasePlaces = { new Vector3(-4, 0, 1), new Vector3(-2, 0, 1), new Vector3(0, 0, 1), new Vector3(2, 0, 1), new Vector3(4, 0, 1),
+		new Vector3(-3, 0, -1), new Vector3(-1, 0, -1), new Vector3(1, 0, -1), new Vector3(3, 0, -1) };
+	public const int StartCash = 250, Flags = 5;
 	static readonly string[] TowerNames = { "Martillo", "Laser", "Catapult", "Arbalet" };
 
 	void AddLevels()
@@ -35,6 +37,46 @@ public partial class Host
 			int kind = i;
 			Engine.AddResource("Monsters/Monster" + i, () => MonsterPrefab(kind));
 		}
+		for (int i = 1; i <= 3; i++)
+		{
+			string name = "Explotion" + i;
+			Engine.AddResource(name, () => Effect(name, "Explotion", 1.2f));
+		}
+		Engine.AddResource("BlackHole", () => Effect("BlackHole", "Hole", 0.8f));
+		Engine.AddResource("Towers/Carrito", () =>
+		{
+			GameObject car = Effect("Carrito", "SuperPower", 0.6f);
+			car.AddComponent<AudioSource>();
+			car.AddComponent<Carrito>().clip = new AudioClip("carHit", 0.5f);
+			return car;
+		});
+		Engine.AddResource("Spirit", () =>
+		{
+			GameObject spirit = new GameObject("Spirit");
+			spirit.AddComponent<RaiseSpirit>();
+			spirit.AddComponent<Renderer>().sharedMaterial = new Material("spirit");
+			return spirit;
+		});
+		foreach (string effect in new[] { "Lightbeams", "VaiVui", "SmallExplotion", "BlueBlood", "BigExplotion", "MonsterSelected" })
+			Engine.AddResource(effect, () => new GameObject(effect));
+		Engine.AddResource("Finalwave", () =>
+		{
+			GameObject banner = Mark("Finalwave", 200, 40);
+			banner.AddComponent<Finalwave>();
+			return banner;
+		});
+		Engine.AddResource("Victory", () => Popup<Victory>(85).gameObject);
+		Engine.AddResource("embrujado", () => new Material("embrujado"));
+		foreach (string clip in new[] { "Vai", "Vui", "HammerEffect" })
+			Engine.AddResource(clip, () => new AudioClip(clip, 0.3f));
+	}
+
+	/// <summary>A trigger box with that tag, as the traps and spells leave on the field.</summary>
+	static GameObject Effect(string name, string tag, float size)
+	{
+		GameObject g = Box(name, null, Vector3.zero, new Vector3(size, 1, size), true);
+		g.tag = tag;
+		return g;
 	}
 
 	void BuildLevel()
@@ -42,6 +84,11 @@ public partial class Host
 		slot = 0;
 		game g = Make("Turrets", null, Vector3.zero).AddComponent<game>();
 		g.startCash = StartCash;
+		g.startMagic = 50;
+		g.magic1 = 60;
+		g.magic2 = 80;
+		g.magic3 = 80;
+		g.magic4 = 40;
 		g.martillo = new Martillo { @object = "Martillo", price = Prices(50, 60, 80) };
 		g.laser = new LaserObj { @object = "Laser", price = Prices(80, 90, 120) };
 		g.catapult = new CatapultObj { @object = "Catapult", price = Prices(70, 80, 110) };
@@ -52,8 +99,6 @@ public partial class Host
 		g.cashText2 = Text("Money", "cashShadow", 0.08f);
 		g.magicText = Text("Magic", "magicPoints", 0.28f);
 		g.magicText2 = Text("Magic", "magicShadow", 0.28f);
-		Text("Flags", "flags", 0.48f);
-		Text("Flags", "flagsShadow", 0.48f);
 		Fill(g, "");
 
 		Path("Path", new Vector3(-6, 0, 0), new Vector3(-4.5f, 0, 0), new Vector3(-3, 0, 0), new Vector3(-1.5f, 0, 0), new Vector3(0, 0, 0),
@@ -87,7 +132,11 @@ public partial class Host
 			b.AddComponent<Base>();
 		}
 		Marker("BaseHelp").transform.position = BasePlaces[0] + new Vector3(0, 1, 0);
-		Box("Finish", null, new Vector3(6, 0.3f, 0), new Vector3(0.6f, 1, 0.6f), true).tag = "Finish";
+		Finish finish = Box("Finish", null, new Vector3(6, 0.3f, 0), new Vector3(0.6f, 1, 0.6f), true).AddComponent<Finish>();
+		finish.tag = "Finish";
+		finish.flags = Flags;
+		finish.flagsText = Text("Flags", "flags", 0.48f);
+		finish.flagsText2 = Text("Flags", "flagsShadow", 0.48f);
 		Box("CastleCollider", null, new Vector3(7, 0.5f, 1.5f), Vector3.one, false).tag = "Turret";
 		GameObject post = Make("GatesPost", null, new Vector3(0, 0, -2.6f));
 		post.AddComponent<AudioSource>();
@@ -192,13 +241,10 @@ public partial class Host
 
 	static GameObject Hand(string name, bool zoom, bool tap)
 	{
-		Mano hand = new GameObject(name).AddComponent<Mano>();
+		Mano hand = Mark(name, 60, 60).AddComponent<Mano>();
 		hand.isZoom = zoom;
 		hand.isTap = tap;
 		hand.zoomin = new Texture2D("zoomin");
-		GUITexture t = hand.gameObject.AddComponent<GUITexture>();
-		t.texture = new Texture2D(name);
-		t.pixelInset = new Rect(-30, -30, 60, 60);
 		return hand.gameObject;
 	}
 
@@ -263,11 +309,19 @@ public partial class Host
 		return root;
 	}
 
-	/// <summary>A projectile prefab for the catapult or the arbalet, kept as an asset for the tower to copy.</summary>
+	/// <summary>A projectile prefab for the catapult (a stone) or the arbalet (a bolt), kept as an asset for the tower to copy.</summary>
 	static Transform Projectile(string name, int weaponType, int level)
 	{
 		GameObject g = new GameObject(name);
 		g.AddComponent<TurretProperties>();
+		if (weaponType == 1) g.AddComponent<Stone>().explotion = "Explotion" + level;
+		else
+		{
+			g.AddComponent<Rocket>();
+			Collider c = g.AddComponent<Collider>();
+			c.size = new Vector3(0.15f, 0.15f, 0.15f);
+			c.isTrigger = true;
+		}
 		return g.transform;
 	}
 

@@ -53,7 +53,7 @@ public partial class Host
 		for (int i = 1; i <= 3; i++)
 		{
 			int stars = i;
-			Engine.AddResource("Victory" + i, () => Mark("Victory" + stars));
+			Engine.AddResource("Victory" + i, () => Mark("Victory" + stars, 40, 16));
 		}
 
 		Engine.AddScene("Loading", () =>
@@ -73,12 +73,12 @@ public partial class Host
 		t.pixelInset = new Rect(0, 0, 800, 480);
 	}
 
-	/// <summary>A small picture on a GUITexture, placed by the script that makes it.</summary>
-	static GameObject Mark(string name)
+	/// <summary>A picture on a GUITexture about its position, placed by the script that makes it.</summary>
+	static GameObject Mark(string name, float width, float height)
 	{
 		GUITexture t = new GameObject(name).AddComponent<GUITexture>();
 		t.texture = new Texture2D(name);
-		t.pixelInset = new Rect(-20, -8, 40, 16);
+		t.pixelInset = new Rect(-width / 2, -height / 2, width, height);
 		return t.gameObject;
 	}
 

@@ -132,7 +132,7 @@ public class EnemyStartPoint : MonoBehaviour
 				   	case "Monster4":
 						audio.PlayOneShot(m4Clip); break;
                     case "Monster5":
-						audio.PlayOneShot(m6Clip); break;
+						audio.PlayOneShot(m5Clip); break;
 					case "Monster6":
 						audio.PlayOneShot(m3Clip); break;
 				   	case "Monster7":
@@ -277,7 +277,7 @@ public class EnemyStartPoint : MonoBehaviour
 				   	case "Monster4":
 						audio.PlayOneShot(m4Clip); break;
                     case "Monster5":
-						audio.PlayOneShot(m6Clip); break;
+						audio.PlayOneShot(m5Clip); break;
 					case "Monster6":
 						audio.PlayOneShot(m3Clip); break;
 				   	case "Monster7":

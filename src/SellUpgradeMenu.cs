@@ -3,8 +3,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Upgrade and sell menu for the selected tower, g.activeObject. An upgrade is bought only while the tower is ready
-/// and not being upgraded, its price table has a next level and the cash covers it.
+/// Upgrade and sell menu for the selected tower or the castle, g.activeObject. An upgrade is bought only while the
+/// tower is ready and not being upgraded, its price table has a next level and the cash covers it.
 /// </summary>
 [Serializable]
 public class SellUpgradeMenu : MonoBehaviour
@@ -37,9 +37,16 @@ public class SellUpgradeMenu : MonoBehaviour
 		{
 			if (upgrade.HitTest(Input.mousePosition) && this.CanUpgrade())
 			{
-				g.UpgradeTurret();
+				if (g.activeObject.name == "CastleCollider")
+				{
+					g.UpdateCastle();
+				}
+				else
+				{
+					g.UpgradeTurret();
+				}
 			}
-			else if (sell.HitTest(Input.mousePosition))
+			else if (sell.HitTest(Input.mousePosition) && g.activeObject.name != "CastleCollider")
 			{
 				g.SellTurret();
 			}
@@ -50,6 +57,11 @@ public class SellUpgradeMenu : MonoBehaviour
 
 	public virtual bool CanUpgrade()
 	{
+		// The castle has no sale; each upgrade adds a flag while castlePrice has a price for it.
+		if (g.activeObject.name == "CastleCollider")
+		{
+			return g.castleUpdateLevel < g.castlePrice.Length && game.cash >= g.castlePrice[g.castleUpdateLevel];
+		}
 		bool ready;
 		int level;
 		if (turretControl != null)

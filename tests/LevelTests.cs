@@ -3,30 +3,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 7, 8, 9, 15, 17, 19 and 20: a level's intro, towers, pause and speed, camera, hints, FPS.</summary>
-public class LevelTests
+public class LevelTests : Playing
 {
-	readonly Host host = new Host();
-
-	static int Count(string name) { return Engine.Objects.Count(g => g.name == name); }
-
 	static Transform MainCamera { get { return GameObject.Find("MainCamera").transform; } }
 
 	static float Zoom { get { return Vector3.Distance(MainCamera.position, MainCamera.parent.position); } }
-
-	/// <summary>Plays Level1 in that mode until the intro has ended.</summary>
-	void Play(int mode = 1)
-	{
-		GlobalVars.level = 1;
-		GlobalVars.mode = mode;
-		host.Go("Level1");
-		host.Wait(4);
-	}
-
-	void Build(string place, string colour)
-	{
-		host.Click(place);
-		host.Click(colour);
-	}
 
 	[Fact]
 	public void TheIntroEndsThenTheHudShowsTheWavesBeginAndZoomWorks()
