@@ -283,7 +283,7 @@ namespace UnityEngine
 		/// <summary>Forgets every scene, resource, object and preference, for a new run.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in scene.ToList()) Dispose(g, false);
+			foreach (GameObject g in scene.ToList()) Dispose(g, true);
 			scene.Clear(); sceneOrder.Clear(); sceneBuilders.Clear(); resourceBuilders.Clear(); resources.Clear();
 			routines.Clear(); invokes.Clear(); destroys.Clear(); overlaps.Clear(); Log.Clear(); Drawn.Clear();
 			pendingLevel = null; QuitRequested = false;
