@@ -26,11 +26,19 @@ public partial class Host
 
 	public void Start() { Go("Logo"); }
 
+	/// <summary>One frame; when it loaded another scene, that scene's first frame too, so that what shows has started.</summary>
+	static void Frame()
+	{
+		string scene = Application.loadedLevelName;
+		Engine.Frame();
+		if (Application.loadedLevelName != scene) Engine.Frame();
+	}
+
 	/// <summary>Opens a scene at once and runs its first frame.</summary>
 	public void Go(string scene)
 	{
 		Engine.LoadLevel(scene);
-		Engine.Frame();
+		Frame();
 	}
 
 	public string Scene { get { return Application.loadedLevelName; } }
@@ -49,14 +57,14 @@ public partial class Host
 			case "key":
 				if (arg != "escape") throw new ArgumentException("only the escape key is known");
 				Input.keyDown = KeyCode.Escape;
-				Engine.Frame();
+				Frame();
 				break;
 			case "wait": Wait(Number(arg)); break;
 			case "pinch": Pinch(Number(arg)); break;
 			case "tap": Tap((int)Number(arg)); break;
 			case "axis":
 				Input.vertical = Number(arg);
-				Engine.Frame();
+				Frame();
 				break;
 			case "quit": return false;
 			default: throw new ArgumentException("unknown command: " + words[0]);
@@ -83,13 +91,13 @@ public partial class Host
 		Input.mousePosition = point;
 		Input.mouseDown = down;
 		Input.mouseUp = !down;
-		Engine.Frame();
+		Frame();
 	}
 
 	/// <summary>Frames for that many seconds at normal speed; game time runs on at Time.timeScale.</summary>
 	public void Wait(float seconds)
 	{
-		for (int i = (int)Math.Round(seconds / Engine.FrameTime); i > 0 && !Engine.QuitRequested; i--) Engine.Frame();
+		for (int i = (int)Math.Round(seconds / Engine.FrameTime); i > 0 && !Engine.QuitRequested; i--) Frame();
 	}
 
 	/// <summary>Two touches moving apart by that many pixels over ten frames, or together when negative.</summary>
@@ -113,7 +121,7 @@ public partial class Host
 			new Touch { fingerId = 0, phase = phase, position = centre - new Vector2(gap, 0), deltaPosition = new Vector2(-moved, 0) },
 			new Touch { fingerId = 1, phase = phase, position = centre + new Vector2(gap, 0), deltaPosition = new Vector2(moved, 0) }
 		};
-		Engine.Frame();
+		Frame();
 	}
 
 	/// <summary>Quick taps at the middle of the screen, a frame down and a frame up each.</summary>
@@ -124,7 +132,7 @@ public partial class Host
 			foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
 			{
 				Input.touches = new[] { new Touch { phase = phase, position = centre } };
-				Engine.Frame();
+				Frame();
 			}
 	}
 
