@@ -8,9 +8,6 @@ using System.Collections;
 [System.Serializable]
 public class LevelHelp : MonoBehaviour 
 {
-	/// <summary>
-	/// описание выбранного режима
-	/// </summary>
 	public GUITexture desc;
 
 	public Texture2D desc1;

@@ -25,12 +25,7 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return o != null; }
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Engine.Instantiate(original, position, rotation, true);
-		}
-
-		public static Object Instantiate(Object original) { return Engine.Instantiate(original, Vector3.zero, Quaternion.identity, false); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, position, rotation); }
 
 		public static void Destroy(Object o) { Destroy(o, 0); }
 
@@ -46,8 +41,6 @@ namespace UnityEngine
 		internal bool inScene;
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -160,7 +153,7 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -217,8 +210,6 @@ namespace UnityEngine
 
 		/// <summary>Moves along this transform's own axes.</summary>
 		public void Translate(Vector3 translation) { position += rotation * translation; }
-
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		internal void Attach(Transform newParent)
 		{
@@ -485,7 +476,7 @@ namespace UnityEngine
 			invokes.Add(new Invocation { owner = b, method = name, at = Time.time + time, repeat = repeat });
 		}
 
-		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation, bool place)
+		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original is Component ? ((Component)original).gameObject : original as GameObject;
@@ -493,7 +484,8 @@ namespace UnityEngine
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = Clone(source, null, map);
 			copy.name = source.name + "(Clone)";
-			if (place) { copy.transform.position = position; copy.transform.rotation = rotation; }
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			foreach (KeyValuePair<object, object> pair in map.ToList())
 				if (pair.Key is MonoBehaviour) CopyFields(pair.Key, pair.Value, map);
 			foreach (GameObject g in Subtree(copy).ToList()) if (g.activeInHierarchy) Wake(g);

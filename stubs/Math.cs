@@ -49,7 +49,6 @@ namespace UnityEngine
 		}
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp(t, 0, 1); return a + (b - a) * t; }
@@ -180,7 +179,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Abs(float f) { return Math.Abs(f); }
@@ -196,7 +194,6 @@ namespace UnityEngine
 		public static int seed { set { generator = new System.Random(value); } }
 		public static float value { get { return (float)generator.NextDouble(); } }
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-		public static float Range(float min, float max) { return min + (max - min) * value; }
 	}
 
 	public struct Rect
