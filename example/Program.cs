@@ -14,7 +14,7 @@ public static class Program
 			Console.WriteLine("> " + line.Trim());
 			bool more;
 			try { more = host.Run(line); }
-			catch (ArgumentException e) { Console.WriteLine("  " + e.Message); continue; }
+			catch (Exception e) when (e is ArgumentException || e is FormatException) { Console.WriteLine("  " + e.Message); continue; }
 			Console.Write(host.Show());
 			if (!more) break;
 		}
