@@ -87,7 +87,9 @@ public partial class Host
 	{
 		GameMode carousel = Make(kind, help.transform, help.transform.position).AddComponent<GameMode>();
 		carousel.modeType = modeType;
-		for (int i = 1; i <= 3; i++) typeof(GameMode).GetField("mode" + i).SetValue(carousel, new Texture2D(kind + i));
+		carousel.mode1 = new Texture2D(kind + 1);
+		carousel.mode2 = new Texture2D(kind + 2);
+		carousel.mode3 = new Texture2D(kind + 3);
 		slot = modeType ? 62 : 65;
 		Vector3 rest = help.transform.position;
 		help.transform.position = new Vector3(0.5f, 0.5f, 0);
