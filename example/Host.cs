@@ -196,8 +196,16 @@ public partial class Host
 			return string.Format(CultureInfo.InvariantCulture, "{0}{1} at {2:F0},{3:F0}", g.Key, g.Count() > 1 ? " x" + g.Count() : "", p.x, p.y);
 		}));
 		if (world != "") s.Append("  world: ").Append(world).Append('\n');
-		string made = string.Join(", ", Engine.Objects.Where(g => g.active && g.transform.parent == null && g.name.EndsWith("(Clone)") && g.collider == null
-			&& g.transform.GetComponentInChildren<GUITexture>() == null).Select(g => g.name).Distinct());
+		foreach (Flechas f in Engine.Objects.Where(g => g.active).Select(g => g.GetComponent<Flechas>()).Where(f => f != null))
+			s.AppendFormat(CultureInfo.InvariantCulture, "  {0} alpha {1}\n", f.name, string.Join(" ", new[] { f.flecha1, f.flecha2, f.flecha3, f.flecha4 }.Select(a => a.renderer.material.color.a.ToString(CultureInfo.InvariantCulture))));
+		foreach (LineRenderer l in Engine.Objects.Where(g => g.active).Select(g => g.GetComponent<LineRenderer>()).Where(l => l != null && l.enabled))
+		{
+			Vector3 p = Camera.main.WorldToScreenPoint(l.transform.position);
+			s.AppendFormat(CultureInfo.InvariantCulture, "  beam {0:F1} long from {1:F0},{2:F0}\n", Vector3.Distance(l.positions[0], l.positions[1]), p.x, p.y);
+		}
+		// Clones and hint markers that are neither buttons nor in the world list: effects, popups, marks on other objects.
+		string made = string.Join(", ", Engine.Objects.Where(g => g.active && (g.name.EndsWith("(Clone)") || g.GetComponent<Help>() != null) && g.collider == null
+			&& g.guiTexture == null).Select(g => g.name + (g.transform.parent == null ? "" : " on " + g.transform.parent.name)).Distinct());
 		if (made != "") s.Append("  also: ").Append(made).Append('\n');
 		foreach (string line in Engine.Log) s.Append("  log: ").Append(line).Append('\n');
 		Engine.Log.Clear();

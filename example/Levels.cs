@@ -21,7 +21,7 @@ public partial class Host
 		Engine.AddResource("MagicMenu", () => Menu<MagicMenu>(10));
 		Engine.AddResource("Pausa", () => Popup<Pausa>(14).gameObject);
 		Engine.AddResource("BaseSelected", () => new GameObject("BaseSelected"));
-		foreach (string hint in new[] { "BaseHelp", "MagicHelp", "UpgradeHelp", "MagicPowerHelp", "CastleHelp", "StartHelp", "BothHelp" })
+		foreach (string hint in new[] { "MagicHelp", "UpgradeHelp", "MagicPowerHelp", "CastleHelp", "StartHelp", "BothHelp" })
 			Engine.AddResource(hint, () => Marker(hint));
 		Engine.AddResource("Mano", () => Hand("Mano", false, false));
 		Engine.AddResource("Zoom", () => Hand("Zoom", true, false));

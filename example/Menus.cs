@@ -96,5 +96,7 @@ public partial class Host
 		Fill(carousel, kind);
 		help.transform.position = rest;
 		carousel.mode.texture = modeType ? carousel.mode1 : carousel.mode2;
+		carousel.next.texture = carousel.anext;
+		carousel.previos.texture = carousel.aprevios;
 	}
 }
