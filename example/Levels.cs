@@ -154,8 +154,8 @@ public partial class Host
 		{
 			Wave(Group(Monster.Monster1, 3, 10, false, 1, 1)),
 			Wave(Group(Monster.Monster2, 2, 15, false, 1, 1), Group(Monster.Monster3, 2, 15, true, 1, 1)),
-			Wave(Group(Monster.Monster7, 1, 30, false, 1, 1), Group(Monster.Monster4, 2, 20, false, 1, 1), Group(Monster.Monster5, 1, 25, false, 1, 1)),
-			Wave(Group(Monster.Monster6, 2, 20, true, 1, 0))
+			Wave(Group(Monster.Monster7, 5, 30, false, 1, 1), Group(Monster.Monster4, 2, 20, false, 1, 1), Group(Monster.Monster5, 1, 25, false, 1, 1)),
+			Wave(Group(Monster.Monster7, 1, 30, false, 1, 1), Group(Monster.Monster6, 2, 20, true, 1, 0))
 		};
 		Fill(start, "");
 

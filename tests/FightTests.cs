@@ -114,18 +114,28 @@ public class FightTests : Playing
 	}
 
 	[Fact]
-	public void Monster7BreaksTheGatesAndMonstersThenTakeTheAlternatePath()
+	public void Monster7sOfTheWavesBreakTheGatesThenMonstersTakeTheAlternatePathAndMonster7sComeAsMonster5()
 	{
-		GameObject bomber = Alone("Monster7");
-		GameObject.Find("Gates").GetComponent<GatesHealth>().health = 40;
-		Assert.True(Until(() => bomber == null, 60));
+		Play();
+		game.cash = 10000;
+		// Lasers by the main path only, out of reach of the alternate path before the gates.
+		for (int i = 2; i <= 5; i++) Build("Base" + i, "red");
+		GatesHealth gates = GameObject.Find("Gates").GetComponent<GatesHealth>();
+		Assert.True(Until(() => Count("Monster7(Clone)") > 0, 120));
+		Assert.Equal("3/4", host.Text("wave"));
+		Assert.True(Until(() => gates.health < 100, 30));
 		Assert.False(GlobalVars.isGateDestroyed);
-		Send("Monster7");
-		Assert.True(Until(() => GlobalVars.isGateDestroyed, 60));
+		Assert.True(Until(() => GlobalVars.isGateDestroyed, 30));
 		host.Wait(0.1f);
 		Assert.Null(GameObject.Find("Gates"));
-		GameObject next = Send("Monster1");
-		Assert.True(Until(() => next.transform.position.z < -1.5f, 30));
+		Assert.Equal(2, Count("BigExplotion(Clone)"));
+		for (int i = 6; i <= 9; i++) Build("Base" + i, "red");
+		Assert.True(Until(() => host.Text("wave") == "4/4", 120));
+		GameObject next = null;
+		Assert.True(Until(() => (next = Monsters.FirstOrDefault()) != null, 10));
+		Assert.Equal("Monster5(Clone)", next.name);
+		Assert.True(Until(() => next.transform.position.z < -1.5f, 10));
+		Assert.True(Until(() => Count("Victory(Clone)") == 1, 120));
 	}
 
 	[Theory]
