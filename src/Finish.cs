@@ -43,13 +43,9 @@ public class Finish : MonoBehaviour {
 		else if (flags * 2 >= startFlags)
 			stars = 2;
 
-		if (GlobalVars.mode == GlobalVars.MODE.Classic) {
-			// A stored 4 means unlocked with no stars yet.
-			int stored = PlayerPrefs.GetInt("Level" + GlobalVars.level);
-			if (stored < 4 && stored > stars)
-				stars = stored;
+		// Victory shows the stars stored here, so they are this run's.
+		if (GlobalVars.mode == GlobalVars.MODE.Classic)
 			PlayerPrefs.SetInt("Level" + GlobalVars.level, stars);
-		}
 		if (PlayerPrefs.GetInt("Level" + (GlobalVars.level + 1)) == 0)
 			PlayerPrefs.SetInt("Level" + (GlobalVars.level + 1), 4);
 

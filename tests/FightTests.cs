@@ -253,22 +253,27 @@ public class FightTests : Playing
 	}
 
 	[Fact]
-	public void StarsComeFromTheFlagsLeftAndTheBestIsKept()
+	public void StarsComeFromTheFlagsLeftInThisRunSoAWorseReplayShowsFewer()
 	{
-		// flags lost, stars stored before, stars stored after
-		int[][] cases = { new[] { 0, 4, 3 }, new[] { 2, 4, 2 }, new[] { 3, 0, 1 }, new[] { 3, 2, 2 } };
+		// flags lost, stars stored; each replay worse than the one before
+		int[][] cases = { new[] { 0, 3 }, new[] { 2, 2 }, new[] { 3, 1 } };
 		foreach (int[] c in cases)
 		{
 			Play();
-			PlayerPrefs.SetInt("Level1", c[1]);
 			for (int i = 0; i < c[0]; i++) Finish.SendMessage("SetFlag");
 			Finish.SendMessage("Won");
-			Assert.Equal(c[2], PlayerPrefs.GetInt("Level1"));
+			Assert.Equal(c[1], PlayerPrefs.GetInt("Level1"));
 		}
+		host.Wait(2);
+		Assert.Equal("sstar", host.Texture("star1").texture.name);
+		Assert.NotEqual("sstar", host.Texture("star2").texture.name);
+		host.Click("menu");
+		host.Wait(3);
+		Assert.Equal(1, Count("Victory1(Clone)"));
 		PlayerPrefs.SetInt("Level2", 0);
 		Play(2);
 		Finish.SendMessage("Won");
-		Assert.Equal(2, PlayerPrefs.GetInt("Level1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level1"));
 		Assert.Equal(4, PlayerPrefs.GetInt("Level2"));
 	}
 
