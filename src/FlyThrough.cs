@@ -13,6 +13,8 @@ public class FlyThrough : MonoBehaviour {
 	private Vector3 initPos;
 	private Quaternion initRot;
 	public float damping;
+	// Finger spacing of the last pinch frame, kept between calls.
+	private Vector2 prevDiff = Vector2.zero;
 
 	public void Start () {
 		initPos = transform.position;
@@ -39,19 +41,15 @@ public class FlyThrough : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Two-finger pinch: the change in finger spacing, scaled by 0.008 and truncated, becomes
-	/// CameraX, so pinches under 125 pixels give 0.
+	/// Two-finger pinch: the change in finger spacing since the last frame, scaled by 0.008 and
+	/// truncated, becomes CameraX, so changes under 125 pixels give 0.
 	/// </summary>
 	public void TouchControl () {
 		if (Input.touchCount == 2) {
 			Touch touchZero = Input.GetTouch(0);
 			Touch touchOne = Input.GetTouch(1);
 			
-			// prevDiff is local and reset on every call, so in the Moved branch mag is always the
-			// full spacing of the previous positions, not a frame-to-frame change.
-			Vector2 prevDiff= Vector2.zero;
-			
-			if (touchZero.phase == TouchPhase.Began) {
+			if (touchZero.phase == TouchPhase.Began || touchOne.phase == TouchPhase.Began) {
 				prevDiff = touchZero.position - touchOne.position;
 			} else if (touchZero.phase == TouchPhase.Moved || touchOne.phase == TouchPhase.Moved) {
 				Vector2 diff= touchZero.position-touchZero.deltaPosition - (touchOne.position-touchOne.deltaPosition);

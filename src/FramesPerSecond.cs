@@ -21,7 +21,7 @@ public class FramesPerSecond : MonoBehaviour {
 		timeleft -= Time.deltaTime;
 		// Adds timeScale/deltaTime each frame, so a slowed or paused game reads lower; at
 		// timeScale 0 every frame adds 0.
-		accum += Time.timeScale/Time.deltaTime;
+		accum += Time.deltaTime > 0 ? Time.timeScale/Time.deltaTime : 0;
 		++frames;
 		if( timeleft <= 0.0 ) {
 			// Average of per-frame rates, e.g. 30 frames summing to 1800 gives 60.00.

@@ -27,7 +27,8 @@ public class GatesHealth : MonoBehaviour {
 		// Runs once: this object is destroyed in the same pass, so the sound and explosions don't
 		// repeat.
 		if (health <= 0) {
-			transform.parent.gameObject.audio.PlayOneShot(gateExplotion);
+			if (GlobalVars.sound)
+				transform.parent.gameObject.audio.PlayOneShot(gateExplotion);
 			GlobalVars.isGateDestroyed = true;
 			Instantiate(Resources.Load("BigExplotion"), transform.position, transform.rotation);
 			Destroy(gameObject);

@@ -320,7 +320,7 @@ public class TurretControl : MonoBehaviour
 					
 					vec = target.transform.position - rocket.position;
 					
-					((LineRenderer)rocket.GetComponent(typeof(LineRenderer))).SetPosition(1, new Vector3(0, 0, Mathf.Abs(vec.z)));
+					((LineRenderer)rocket.GetComponent(typeof(LineRenderer))).SetPosition(1, new Vector3(0, 0, vec.magnitude));
 
 					// The sound and ShowVaiVui fire once per new target; lastTarget is cleared
 					// when no target is held, so a returning enemy triggers them again.

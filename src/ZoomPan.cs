@@ -149,7 +149,11 @@ public class ZoomPan : MonoBehaviour
 		}
 		
 		// приближение по клавиатуре
-		transform.Translate(Vector3.forward * Input.GetAxis("Vertical") * Time.deltaTime * smoothZoomSpeed * 3);
+		// Keys keep to the pinch's limits, and count only once StartZoom has set them.
+		float key = Input.GetAxis("Vertical");
+		if (!isZoom || (key > 0 && distance < maxDistance) || (key < 0 && distance > minDistance))
+			key = 0f;
+		transform.Translate(Vector3.forward * key * Time.deltaTime * smoothZoomSpeed * 3);
 	}
 
 	/// <summary>

@@ -370,12 +370,12 @@ public class at : MonoBehaviour
 				}
 				Application.LoadLevel("Menu");
 			}
-			else if (twitter.HitTest(Input.mousePosition))
+			else if (twitter.HitTest(Input.mousePosition) && twitter.gameObject.active)
 			{
 				PlayerPrefs.SetFloat("ExtraGold", 1.2f);
 				Application.OpenURL("http://www.twitter.com/examplegames");
 			}
-			else if (facebook.HitTest(Input.mousePosition))
+			else if (facebook.HitTest(Input.mousePosition) && facebook.gameObject.active)
 			{
 				PlayerPrefs.SetFloat("ExtraGold", 1.2f);
 				Application.OpenURL("http://www.facebook.com/ExampleGames");
@@ -445,6 +445,9 @@ public class at : MonoBehaviour
 				senciclop.gameObject.active = false;
 				UnityEngine.Object.Instantiate(Resources.Load("enciclopedia"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
 			}
+			// Every release drops the lit overlays, so dragging off a button cancels it.
+			foreach (GUITexture lit in new GUITexture[] { slevel1, slevel2, slevel3, slevel4, slevel5, slevel6, slevel7, slevel8, slevel9, senciclop })
+				lit.gameObject.active = false;
 		}
 	}
 }

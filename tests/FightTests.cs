@@ -91,6 +91,8 @@ public class FightTests : Playing
 		game.cash = 1000;
 		Build("Base2", "red");
 		Assert.True(Until(() => Engine.Drawn.Any(d => d.Value.name == "healthFull"), 20));
+		Transform beam = GameObject.Find("Beam").transform;
+		Assert.Contains(Monsters, m => Mathf.Abs(Vector3.Distance(m.transform.position, beam.position) - beam.GetComponent<LineRenderer>().positions[1].z) < 0.05f);
 		int cash = game.cash;
 		Assert.True(Until(() => first.tag == "Died", 10));
 		Assert.Equal(cash + 10, game.cash);

@@ -159,8 +159,12 @@ public class LevelTests : Playing
 		host.Go("Level1");
 		host.Wait(1.5f);
 		float introX = GameObject.Find("IntroCamera").transform.position.x;
+		// The intro camera steps with the spacing's change from frame to frame: 30 pixels a frame
+		// gives no step, 260 gives 2.
 		host.Pinch(300);
-		Assert.True(GameObject.Find("IntroCamera").transform.position.x <= introX - 3);
+		Assert.Equal(introX, GameObject.Find("IntroCamera").transform.position.x);
+		host.Pinch(2600);
+		Assert.Equal(introX - 3, GameObject.Find("IntroCamera").transform.position.x, 3);
 		host.Wait(3);
 		float start = Zoom;
 		for (int i = 0; i < 10; i++) host.Pinch(300);
