@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 
 /// <summary>
@@ -56,6 +55,6 @@ public class Loading : MonoBehaviour
 		point2.gameObject.active = true;
 		point3.gameObject.active = true;
 		// Loads "Level" plus GlobalVars.level, for example "Level3".
-		Application.LoadLevelAsync(RuntimeServices.op_Addition("Level", GlobalVars.level));
+		Application.LoadLevelAsync("Level" + GlobalVars.level);
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 
 /// <summary>
@@ -30,7 +29,7 @@ public class LogoAnim : MonoBehaviour
 			// Raised before loading so the frames are numbered from 1. A frames value of 0 or less
 			// skips straight to the wait.
 			index++;
-			this.guiTexture.texture = Resources.Load(RuntimeServices.op_Addition("Logo/beat", index)) as Texture;
+			this.guiTexture.texture = Resources.Load("Logo/beat" + index) as Texture;
 			yield return new WaitForSeconds(speed);
 		}
 		yield return new WaitForSeconds((float)3);

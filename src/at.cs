@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 
@@ -183,7 +182,7 @@ public class at : MonoBehaviour
 		{
 			// The mark is placed 0.08 below the button at z 3. Resources.Load of "Victory" plus a
 			// value outside 1 to 3 is never reached because of the range check.
-			UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("Victory", PlayerPrefs.GetInt("Level1"))), new Vector3(level1.transform.position.x, level1.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+			UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level1")), new Vector3(level1.transform.position.x, level1.transform.position.y - 0.08f, (float)3), Quaternion.identity);
 		}
 		if (PlayerPrefs.GetInt("Level2") > 0)
 		{
@@ -191,7 +190,7 @@ public class at : MonoBehaviour
 			level2.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level2") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("Victory", PlayerPrefs.GetInt("Level2"))), new Vector3(level2.transform.position.x, level2.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level2")), new Vector3(level2.transform.position.x, level2.transform.position.y - 0.08f, (float)3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level3") > 0)
@@ -200,7 +199,7 @@ public class at : MonoBehaviour
 			level3.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level3") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("Victory", PlayerPrefs.GetInt("Level3"))), new Vector3(level3.transform.position.x, level3.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level3")), new Vector3(level3.transform.position.x, level3.transform.position.y - 0.08f, (float)3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level4") > 0)
@@ -209,7 +208,7 @@ public class at : MonoBehaviour
 			level4.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level4") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("Victory", PlayerPrefs.GetInt("Level4"))), new Vector3(level4.transform.position.x, level4.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level4")), new Vector3(level4.transform.position.x, level4.transform.position.y - 0.08f, (float)3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level5") > 0)
@@ -218,7 +217,7 @@ public class at : MonoBehaviour
 			level5.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level5") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("Victory", PlayerPrefs.GetInt("Level5"))), new Vector3(level5.transform.position.x, level5.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level5")), new Vector3(level5.transform.position.x, level5.transform.position.y - 0.08f, (float)3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level6") > 0)
@@ -227,7 +226,7 @@ public class at : MonoBehaviour
 			level6.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level6") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("Victory", PlayerPrefs.GetInt("Level6"))), new Vector3(level6.transform.position.x, level6.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level6")), new Vector3(level6.transform.position.x, level6.transform.position.y - 0.08f, (float)3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level7") > 0)
@@ -236,7 +235,7 @@ public class at : MonoBehaviour
 			level7.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level7") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("Victory", PlayerPrefs.GetInt("Level7"))), new Vector3(level7.transform.position.x, level7.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level7")), new Vector3(level7.transform.position.x, level7.transform.position.y - 0.08f, (float)3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level8") > 0)
@@ -245,7 +244,7 @@ public class at : MonoBehaviour
 			level8.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level8") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("Victory", PlayerPrefs.GetInt("Level8"))), new Vector3(level8.transform.position.x, level8.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level8")), new Vector3(level8.transform.position.x, level8.transform.position.y - 0.08f, (float)3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level9") > 0)
@@ -254,7 +253,7 @@ public class at : MonoBehaviour
 			level9.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level9") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("Victory", PlayerPrefs.GetInt("Level9"))), new Vector3(level9.transform.position.x, level9.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level9")), new Vector3(level9.transform.position.x, level9.transform.position.y - 0.08f, (float)3), Quaternion.identity);
 			}
 		}
 	}
