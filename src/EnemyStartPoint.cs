@@ -97,7 +97,7 @@ public class EnemyStartPoint : MonoBehaviour
 						// controlTime reaches 1 after about delayXEnemy seconds. currentWave/waves
 						// is integer division: it is 0 until the last wave and 1 on it, so the
 						// difficulty term changes the rate only there.
-						controlTime += (1/wConf.delayXEnemy-((float)(currentWave/waves))*GlobalVars.difficulty*0.2f) * Time.deltaTime;
+						controlTime += (1/wConf.delayXEnemy-(currentWave/waves)*GlobalVars.difficulty*0.2f) * Time.deltaTime;
 				
 				    }
 				    else {		

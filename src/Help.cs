@@ -15,7 +15,7 @@ public class Help : MonoBehaviour {
 		Quaternion rotation = transform.rotation;
 		Vector3 angles = rotation.eulerAngles;
 		
-		angles.x = (float)tiltX;
+		angles.x = tiltX;
 		
 		rotation.eulerAngles = angles;
 		
@@ -40,7 +40,7 @@ public class Help : MonoBehaviour {
 		Quaternion rotation = transform.rotation;
 		Vector3 angles = rotation.eulerAngles;
 		
-		angles.y = (float)facingY;
+		angles.y = facingY;
 		
 		rotation.eulerAngles = angles;
 		

@@ -29,7 +29,7 @@ public class Loading : MonoBehaviour
 		StartCoroutine_Auto(this.PointAnim());
 		// Random.Range with ints leaves out the upper bound, so every index is valid. An empty
 		// tips array throws here.
-		tip.texture = tips[UnityEngine.Random.Range(0, ((System.Array)tips).Length)];
+		tip.texture = tips[UnityEngine.Random.Range(0, tips.Length)];
 	}
 
 	public virtual IEnumerator PointAnim()

@@ -32,7 +32,7 @@ public class LogoAnim : MonoBehaviour
 			this.guiTexture.texture = Resources.Load("Logo/beat" + index) as Texture;
 			yield return new WaitForSeconds(speed);
 		}
-		yield return new WaitForSeconds((float)3);
+		yield return new WaitForSeconds(3);
 		Application.LoadLevel("Menu");
 	}
 }

@@ -46,7 +46,7 @@ public class MagicHouse : MonoBehaviour
 		level1.gameObject.SetActiveRecursively(false);
 		// Scales the rate to a path of 30 points. A 60-point path gives 0.5 and halves the gain.
 		// An empty path gives infinity.
-		pathLengthFactor = 30 / ((game.path.Length) * (1f));
+		pathLengthFactor = 30f / game.path.Length;
 		// Difficulty 2 halves the gain. A difficulty of 0 gives infinity.
 		difficultyFactor = 1 / ((float)GlobalVars.difficulty);
 	}
@@ -71,7 +71,7 @@ public class MagicHouse : MonoBehaviour
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("MagicPowerHelp"), new Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), Quaternion.identity) as GameObject;
 			GlobalVars.magicPowerShowed = true;
-			UnityEngine.Object.Destroy(gameObject, (float)5);
+			UnityEngine.Object.Destroy(gameObject, 5);
 		}
 		if (level0 != null)
 		{

@@ -36,7 +36,7 @@ public class MagicMenu : MonoBehaviour
 		t = GameObject.Find("Turrets");
 		g = (game)t.GetComponent(typeof(game));
 		// g.activeObject must be the MagicHouse this menu was opened for.
-		magicHouse = (MagicHouse)((Component)g.activeObject).GetComponent(typeof(MagicHouse));
+		magicHouse = (MagicHouse)g.activeObject.GetComponent(typeof(MagicHouse));
 	}
 
 	public virtual void Update()
@@ -45,19 +45,19 @@ public class MagicMenu : MonoBehaviour
 		{
 			// The first three icons wait on isMagic and the car waits on isCarrito, so the car can
 			// be ready while another spell is running. Icons never change back inside this menu.
-			if (GlobalVars.magic >= (float)g.magic1 && !GlobalVars.isMagic)
+			if (GlobalVars.magic >= g.magic1 && !GlobalVars.isMagic)
 			{
 				massive.texture = blue;
 			}
-			if (GlobalVars.magic >= (float)g.magic2 && !GlobalVars.isMagic)
+			if (GlobalVars.magic >= g.magic2 && !GlobalVars.isMagic)
 			{
 				haunt.texture = yellow;
 			}
-			if (GlobalVars.magic >= (float)g.magic3 && !GlobalVars.isMagic)
+			if (GlobalVars.magic >= g.magic3 && !GlobalVars.isMagic)
 			{
 				holes.texture = red;
 			}
-			if (GlobalVars.magic >= (float)g.magic4 && !GlobalVars.isCarrito)
+			if (GlobalVars.magic >= g.magic4 && !GlobalVars.isCarrito)
 			{
 				car.texture = green;
 			}

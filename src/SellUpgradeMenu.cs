@@ -22,8 +22,8 @@ public class SellUpgradeMenu : MonoBehaviour
 	public virtual void Start()
 	{
 		g = (game)GameObject.Find("Turrets").GetComponent(typeof(game));
-		turretControl = (TurretControl)((Component)g.activeObject).GetComponent(typeof(TurretControl));
-		magicHouse = (MagicHouse)((Component)g.activeObject).GetComponent(typeof(MagicHouse));
+		turretControl = (TurretControl)g.activeObject.GetComponent(typeof(TurretControl));
+		magicHouse = (MagicHouse)g.activeObject.GetComponent(typeof(MagicHouse));
 	}
 
 	public virtual void Update()

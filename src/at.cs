@@ -120,17 +120,17 @@ public class at : MonoBehaviour
 		// never shows again.
 		if (PlayerPrefs.GetInt("Level4") > 0 && PlayerPrefs.GetInt("Advice1") == 0)
 		{
-			UnityEngine.Object.Instantiate(Resources.Load("Rateit"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+			UnityEngine.Object.Instantiate(Resources.Load("Rateit"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			PlayerPrefs.SetInt("Advice1", 1);
 		}
 		else if (PlayerPrefs.GetInt("Level7") > 0 && PlayerPrefs.GetInt("Advice2") == 0)
 		{
-			UnityEngine.Object.Instantiate(Resources.Load("Rateit"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+			UnityEngine.Object.Instantiate(Resources.Load("Rateit"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			PlayerPrefs.SetInt("Advice2", 1);
 		}
 		else if (PlayerPrefs.GetInt("Level9") > 0 && PlayerPrefs.GetInt("Level9") != 4 && PlayerPrefs.GetInt("Advice3") == 0)
 		{
-			UnityEngine.Object.Instantiate(Resources.Load("Congrat"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+			UnityEngine.Object.Instantiate(Resources.Load("Congrat"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			PlayerPrefs.SetInt("Advice3", 1);
 		}
 		// Every button starts hidden, so none can be pressed before Levels shows it.
@@ -171,7 +171,7 @@ public class at : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Levels()
 	{
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		enciclop.gameObject.active = true;
 		back.gameObject.active = true;
 		twitter.gameObject.active = true;
@@ -182,7 +182,7 @@ public class at : MonoBehaviour
 		{
 			// The mark is placed 0.08 below the button at z 3. Resources.Load of "Victory" plus a
 			// value outside 1 to 3 is never reached because of the range check.
-			UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level1")), new Vector3(level1.transform.position.x, level1.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+			UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level1")), new Vector3(level1.transform.position.x, level1.transform.position.y - 0.08f, 3), Quaternion.identity);
 		}
 		if (PlayerPrefs.GetInt("Level2") > 0)
 		{
@@ -190,7 +190,7 @@ public class at : MonoBehaviour
 			level2.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level2") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level2")), new Vector3(level2.transform.position.x, level2.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level2")), new Vector3(level2.transform.position.x, level2.transform.position.y - 0.08f, 3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level3") > 0)
@@ -199,7 +199,7 @@ public class at : MonoBehaviour
 			level3.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level3") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level3")), new Vector3(level3.transform.position.x, level3.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level3")), new Vector3(level3.transform.position.x, level3.transform.position.y - 0.08f, 3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level4") > 0)
@@ -208,7 +208,7 @@ public class at : MonoBehaviour
 			level4.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level4") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level4")), new Vector3(level4.transform.position.x, level4.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level4")), new Vector3(level4.transform.position.x, level4.transform.position.y - 0.08f, 3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level5") > 0)
@@ -217,7 +217,7 @@ public class at : MonoBehaviour
 			level5.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level5") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level5")), new Vector3(level5.transform.position.x, level5.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level5")), new Vector3(level5.transform.position.x, level5.transform.position.y - 0.08f, 3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level6") > 0)
@@ -226,7 +226,7 @@ public class at : MonoBehaviour
 			level6.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level6") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level6")), new Vector3(level6.transform.position.x, level6.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level6")), new Vector3(level6.transform.position.x, level6.transform.position.y - 0.08f, 3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level7") > 0)
@@ -235,7 +235,7 @@ public class at : MonoBehaviour
 			level7.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level7") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level7")), new Vector3(level7.transform.position.x, level7.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level7")), new Vector3(level7.transform.position.x, level7.transform.position.y - 0.08f, 3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level8") > 0)
@@ -244,7 +244,7 @@ public class at : MonoBehaviour
 			level8.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level8") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level8")), new Vector3(level8.transform.position.x, level8.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level8")), new Vector3(level8.transform.position.x, level8.transform.position.y - 0.08f, 3), Quaternion.identity);
 			}
 		}
 		if (PlayerPrefs.GetInt("Level9") > 0)
@@ -253,7 +253,7 @@ public class at : MonoBehaviour
 			level9.gameObject.active = true;
 			if (PlayerPrefs.GetInt("Level9") < 4)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level9")), new Vector3(level9.transform.position.x, level9.transform.position.y - 0.08f, (float)3), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("Victory" + PlayerPrefs.GetInt("Level9")), new Vector3(level9.transform.position.x, level9.transform.position.y - 0.08f, 3), Quaternion.identity);
 			}
 		}
 	}
@@ -389,60 +389,60 @@ public class at : MonoBehaviour
 				slevel1.gameObject.active = false;
 				// Loading reads GlobalVars.level to choose which "LevelN" scene to load.
 				GlobalVars.level = 1;
-				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel2.HitTest(Input.mousePosition) && slevel2.gameObject.active)
 			{
 				slevel2.gameObject.active = false;
 				GlobalVars.level = 2;
-				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel3.HitTest(Input.mousePosition) && slevel3.gameObject.active)
 			{
 				slevel3.gameObject.active = false;
 				GlobalVars.level = 3;
-				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel4.HitTest(Input.mousePosition) && slevel4.gameObject.active)
 			{
 				slevel4.gameObject.active = false;
 				GlobalVars.level = 4;
-				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel5.HitTest(Input.mousePosition) && slevel5.gameObject.active)
 			{
 				slevel5.gameObject.active = false;
 				GlobalVars.level = 5;
-				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel6.HitTest(Input.mousePosition) && slevel6.gameObject.active)
 			{
 				slevel6.gameObject.active = false;
 				GlobalVars.level = 6;
-				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel7.HitTest(Input.mousePosition) && slevel7.gameObject.active)
 			{
 				slevel7.gameObject.active = false;
 				GlobalVars.level = 7;
-				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel8.HitTest(Input.mousePosition) && slevel8.gameObject.active)
 			{
 				slevel8.gameObject.active = false;
 				GlobalVars.level = 8;
-				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel9.HitTest(Input.mousePosition) && slevel9.gameObject.active)
 			{
 				slevel9.gameObject.active = false;
 				GlobalVars.level = 9;
-				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (senciclop.HitTest(Input.mousePosition) && senciclop.gameObject.active)
 			{
 				senciclop.gameObject.active = false;
-				UnityEngine.Object.Instantiate(Resources.Load("enciclopedia"), new Vector3(0.5f, (float)-(1), (float)9), Quaternion.identity);
+				UnityEngine.Object.Instantiate(Resources.Load("enciclopedia"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			// Every release drops the lit overlays, so dragging off a button cancels it.
 			foreach (GUITexture lit in new GUITexture[] { slevel1, slevel2, slevel3, slevel4, slevel5, slevel6, slevel7, slevel8, slevel9, senciclop })
