@@ -28,10 +28,9 @@ public class FlyThrough : MonoBehaviour {
 		// CameraX is a zoom step; each unit of difference moves the camera 1.5 along x, e.g.
 		// CamXpre 0 and CameraX 2 gives a shift of -3.
 		if (CamXpre != CameraX) {
-			float newX = transform.position.x + 1.5f * (CamXpre - CameraX);
 			Vector3 newPosition = transform.position;
 			
-			newPosition.x = newX;
+			newPosition.x = transform.position.x + 1.5f * (CamXpre - CameraX);
 			
 			transform.position = newPosition;
 			
@@ -67,17 +66,15 @@ public class FlyThrough : MonoBehaviour {
 	public IEnumerator Intro () {
 		while (true) {
 			if (transform.position.x > 4.2f){
-				float newX = transform.position.x - 25 * Time.deltaTime;
 				Vector3 newPosition = transform.position;
 				
-				newPosition.x = newX;
+				newPosition.x = transform.position.x - 25 * Time.deltaTime;
 				
 				transform.position = newPosition;
 			} else {
-				float finalX = damping;
 				Vector3 finalPosition = transform.position;
 				
-				finalPosition.x = finalX;
+				finalPosition.x = damping;
 				
 				transform.position = finalPosition;
 				break;
@@ -99,18 +96,16 @@ public class FlyThrough : MonoBehaviour {
 				rot.y = rot.y + 10*speed;
 				transform.eulerAngles = rot;
 				
-				float newY = transform.position.y - speed;
 				Vector3 newPosition = transform.position;
 				
-				newPosition.y = newY;
+				newPosition.y = transform.position.y - speed;
 				
 				transform.position = newPosition;
 				transform.LookAt(transform.position+transform.forward, transform.right*Time.deltaTime*speed);
 			} else {
-				float newAngle = Mathf.Lerp(transform.eulerAngles.y, 0, Time.deltaTime*20);
 				Vector3 newAngles = transform.eulerAngles;
 				
-				newAngles.y = newAngle;
+				newAngles.y = Mathf.Lerp(transform.eulerAngles.y, 0, Time.deltaTime*20);
 				
 				transform.eulerAngles = newAngles;
 				if (Mathf.Round(transform.eulerAngles.y) == 0) SwitchCamera();

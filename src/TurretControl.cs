@@ -433,9 +433,7 @@ public class TurretControl : MonoBehaviour
 		{
 			enemies = GameObject.FindGameObjectsWithTag(enemyType);
 			
-			int enem = enemies.Length;
-
-			for (int i = 0; i < enem; i++)
+			for (int i = 0; i < enemies.Length; i++)
 			{
 				enemyPosition = enemies[i].transform.position;
 

@@ -430,9 +430,7 @@ public class game : MonoBehaviour {
 		// Charges the price for the current level and then moves to the next one; castlePrice
 		// needs an entry for every level bought.
 		cash -= castlePrice [castleUpdateLevel];
-		GameObject f = GameObject.Find ("Finish");
-		f.SendMessage ("AddFlag");
-		f = null;
+		GameObject.Find ("Finish").SendMessage ("AddFlag");
 		castleUpdateLevel++;
 
 	}
