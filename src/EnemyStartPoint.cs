@@ -211,12 +211,12 @@ public class EnemyStartPoint : MonoBehaviour
 		if(GlobalVars.sound) audio.Play();
 		// Each help hint is shown once, on the first wave of that level in mode 1, and removed
 		// after 4 seconds.
-		if(game.levelName == "Level1" && !GlobalVars.startShowed && GlobalVars.mode == 1)
+		if(game.levelName == "Level1" && !GlobalVars.startShowed && GlobalVars.mode == GlobalVars.MODE.Classic)
 		{
 			Destroy(Instantiate(Resources.Load("StartHelp"),new Vector3(1.4f,0.16f,-1.8f),Quaternion.identity),4);			
 			GlobalVars.startShowed = true;
 		}
-		if(game.levelName == "Level7" && !GlobalVars.startShowed && GlobalVars.mode == 1)
+		if(game.levelName == "Level7" && !GlobalVars.startShowed && GlobalVars.mode == GlobalVars.MODE.Classic)
 		{
 			Destroy(Instantiate(Resources.Load("BothHelp"),new Vector3(-0.08f,0.45f,-3.3f),Quaternion.identity),4);			
 			GlobalVars.startShowed = true;

@@ -19,7 +19,7 @@ public class GlobalVars : MonoBehaviour {
 	[System.NonSerialized]
 	public static int difficulty = 1;
 	[System.NonSerialized]
-	public static int mode = 1;
+	public static int mode = MODE.Classic;
 	[System.NonSerialized]
 	public static float magic;
 	[System.NonSerialized]

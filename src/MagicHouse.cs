@@ -67,7 +67,7 @@ public class MagicHouse : MonoBehaviour
 		isUpdate = true;
 		// The help popup shows only on Level1 in mode 1, once per session, and is removed after
 		// five seconds.
-		if (game.levelName == "Level1" && !GlobalVars.magicPowerShowed && GlobalVars.mode == 1)
+		if (game.levelName == "Level1" && !GlobalVars.magicPowerShowed && GlobalVars.mode == GlobalVars.MODE.Classic)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("MagicPowerHelp"), new Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), Quaternion.identity) as GameObject;
 			GlobalVars.magicPowerShowed = true;

@@ -107,7 +107,7 @@ public class game : MonoBehaviour {
 		baseHelp = GameObject.Find ("BaseHelp");
 		// The base hint is kept only when GlobalVars.mode is 1; otherwise it is destroyed here and
 		// the later hint checks that need baseHelp to be null can pass.
-		if (baseHelp != null && GlobalVars.mode != 1)
+		if (baseHelp != null && GlobalVars.mode != GlobalVars.MODE.Classic)
 			Destroy (baseHelp);
 	
 		levelName = Application.loadedLevelName;
@@ -164,11 +164,11 @@ public class game : MonoBehaviour {
 		// Castle hint on Level1 shows once, only after the upgrade and magic hints were seen and
 		// the player has at least 200 cash.
 		if (levelName == "Level1" && GlobalVars.upgradeMenuShowed && GlobalVars.magicPowerShowed && 
-		    !GlobalVars.upgradeCastleShowed && cash >= 200 && GlobalVars.mode == 1) {
+		    !GlobalVars.upgradeCastleShowed && cash >= 200 && GlobalVars.mode == GlobalVars.MODE.Classic) {
 			GlobalVars.upgradeCastleShowed = true;
 			Destroy(Instantiate(Resources.Load("CastleHelp"), new Vector3(-0.2f, 1.8f, -0.8f), Quaternion.identity), 5);
 		}
-		else if (levelName == "Level1" && baseHelp == null && !GlobalVars.magicPowerShowed && cash >= 75 && GlobalVars.mode == 1) {
+		else if (levelName == "Level1" && baseHelp == null && !GlobalVars.magicPowerShowed && cash >= 75 && GlobalVars.mode == GlobalVars.MODE.Classic) {
 			GlobalVars.magicPowerShowed = true;
 			magicHelp = Instantiate (Resources.Load ("MagicHelp"), new Vector3 (3.6f, 0, 0), Quaternion.identity) as GameObject;
 		}
@@ -584,7 +584,7 @@ public class game : MonoBehaviour {
 			waves.SetActiveRecursively(true);
 			pausa.gameObject.active = true;
 			fastforward.gameObject.active = true;
-			if (levelName == "Level1" && !GlobalVars.manoShowed && GlobalVars.mode == 1) {
+			if (levelName == "Level1" && !GlobalVars.manoShowed && GlobalVars.mode == GlobalVars.MODE.Classic) {
 				Instantiate (Resources.Load ("Mano"), new Vector3 (0.5f, -0.5f, 1), Quaternion.identity);
 				GlobalVars.manoShowed = true;
 				StartCoroutine (ShowZoom ());
