@@ -11,7 +11,7 @@ public class EnemyStartPoint : MonoBehaviour
 	float time;
 	public float delayFactor = 10;
 	float delayXWave;
-	int waves;
+	int waveCount;
 
 	public GUIText waveNoText;
 	public GUIText waveNoText2;
@@ -44,7 +44,7 @@ public class EnemyStartPoint : MonoBehaviour
 	// Use this for initialization
 	public void  Start (){				
 		// The total wave count, shown as the denominator of the counter, e.g. "3/8".
-		waves = waves2.Length;
+		waveCount = waves2.Length;
 		flechas1.SetActiveRecursively(false);
 		if(flechas2 != null) flechas2.SetActiveRecursively(false);
 		// Mode 2 runs every wave on a timer; other modes start each wave only once the field is
@@ -70,10 +70,10 @@ public class EnemyStartPoint : MonoBehaviour
 		int createdEnemies = 0;
 		foreach(Waves wave in waves2 ){				
 			currentWave++;
-			waveNoText.text = currentWave+"/"+waves;	
+			waveNoText.text = currentWave+"/"+waveCount;	
 			waveNoText2.text = waveNoText.text;	
 			if(GlobalVars.sound) audio.Play();
-			if(currentWave == waves) Destroy(Instantiate(Resources.Load("Finalwave"),new Vector3(0.5f,-0.5f,1),Quaternion.identity),2);
+			if(currentWave == waveCount) Destroy(Instantiate(Resources.Load("Finalwave"),new Vector3(0.5f,-0.5f,1),Quaternion.identity),2);
 			foreach(WaveConfig wConf in wave.waveConfig)			
 		    {		
 				// The first wave always uses the main path; later groups take the alternate path
@@ -94,10 +94,10 @@ public class EnemyStartPoint : MonoBehaviour
 				while(createdEnemies < wConf.quantity){
 					if(controlTime < 1)		{
 				    	   	
-						// controlTime reaches 1 after about delayXEnemy seconds. currentWave/waves
+						// controlTime reaches 1 after about delayXEnemy seconds. currentWave/waveCount
 						// is integer division: it is 0 until the last wave and 1 on it, so the
 						// difficulty term changes the rate only there.
-						controlTime += (1/wConf.delayXEnemy-(currentWave/waves)*GlobalVars.difficulty*0.2f) * Time.deltaTime;
+						controlTime += (1/wConf.delayXEnemy-(currentWave/waveCount)*GlobalVars.difficulty*0.2f) * Time.deltaTime;
 				
 				    }
 				    else {		
@@ -110,7 +110,7 @@ public class EnemyStartPoint : MonoBehaviour
 
 						// The vector packs the wave total, the current wave number and the group
 						// cost into one message argument.
-						enemy.SendMessage("IncreaseXWave", new Vector3(waves,currentWave,wConf.cost));						
+						enemy.SendMessage("IncreaseXWave", new Vector3(waveCount,currentWave,wConf.cost));						
 
 						enemy = null;					
 						createdEnemies++;						
@@ -179,7 +179,7 @@ public class EnemyStartPoint : MonoBehaviour
 						yield return null;
 				else { 					
 					if(GlobalVars.enemies == 0)	{
-						if(currentWave  < waves){							    		
+						if(currentWave  < waveCount){							    		
 							yield return StartCoroutine(Setup2());
 						}
 						else {
@@ -206,7 +206,7 @@ public class EnemyStartPoint : MonoBehaviour
 		
 		currentWave++;
 		int createdEnemies = 0;	
-		waveNoText.text = currentWave+"/"+waves;
+		waveNoText.text = currentWave+"/"+waveCount;
 		waveNoText2.text = waveNoText.text;	
 		if(GlobalVars.sound) audio.Play();
 		// Each help hint is shown once, on the first wave of that level in mode 1, and removed
@@ -223,7 +223,7 @@ public class EnemyStartPoint : MonoBehaviour
 		}
 		// The banner object is destroyed after 2 seconds, which is one second longer than its
 		// 1-second slide.
-		if(currentWave == waves) Destroy(Instantiate(Resources.Load("Finalwave"),new Vector3(0.5f,-0.5f,1),Quaternion.identity),2);
+		if(currentWave == waveCount) Destroy(Instantiate(Resources.Load("Finalwave"),new Vector3(0.5f,-0.5f,1),Quaternion.identity),2);
 		
 		foreach(WaveConfig wConf in waves2[currentWave-1].waveConfig)
 		
@@ -255,7 +255,7 @@ public class EnemyStartPoint : MonoBehaviour
 						if(GlobalVars.isHaunted+10 > Time.time)enemy.SendMessage("Haunt",10);
 						if(wConf.armored)enemy.SendMessage("ActiveCasco");	
 
-						enemy.SendMessage("IncreaseXWave", new Vector3(waves,currentWave,wConf.cost));						
+						enemy.SendMessage("IncreaseXWave", new Vector3(waveCount,currentWave,wConf.cost));						
 
 						enemy = null;					
 						createdEnemies++;						

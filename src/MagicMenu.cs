@@ -11,7 +11,7 @@ public class MagicMenu : MonoBehaviour
 {
 	private game g;
 
-	private GameObject t;
+	private GameObject turrets;
 
 	private MagicHouse magicHouse;
 
@@ -33,8 +33,8 @@ public class MagicMenu : MonoBehaviour
 
 	public virtual void Start()
 	{
-		t = GameObject.Find("Turrets");
-		g = (game)t.GetComponent(typeof(game));
+		turrets = GameObject.Find("Turrets");
+		g = (game)turrets.GetComponent(typeof(game));
 		// g.activeObject must be the MagicHouse this menu was opened for.
 		magicHouse = (MagicHouse)g.activeObject.GetComponent(typeof(MagicHouse));
 	}
@@ -71,22 +71,22 @@ public class MagicMenu : MonoBehaviour
 		{
 			if (massive.HitTest(Input.mousePosition) && massive.texture == blue)
 			{
-				t.SendMessage("Massive");
+				turrets.SendMessage("Massive");
 				PlayerPrefs.SetInt("Haunted", 1);
 			}
 			else if (haunt.HitTest(Input.mousePosition) && haunt.texture == yellow)
 			{
-				t.SendMessage("Haunt");
+				turrets.SendMessage("Haunt");
 				PlayerPrefs.SetInt("Haunted", 1);
 			}
 			else if (holes.HitTest(Input.mousePosition) && holes.texture == red)
 			{
-				t.SendMessage("Holes");
+				turrets.SendMessage("Holes");
 				PlayerPrefs.SetInt("Haunted", 1);
 			}
 			else if (car.HitTest(Input.mousePosition) && car.texture == green)
 			{
-				t.SendMessage("SuperCar");
+				turrets.SendMessage("SuperCar");
 				PlayerPrefs.SetInt("Haunted", 1);
 			}
 			// Any press closes the menu, whether or not a spell was cast.

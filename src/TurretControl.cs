@@ -59,7 +59,7 @@ public class TurretControl : MonoBehaviour
 	/// <summary>
 	/// исходное положение башенки
 	/// </summary>
-	Quaternion orgPos;
+	Quaternion orgRotation;
 	
 	/// <summary>
 	/// тип башни
@@ -247,7 +247,7 @@ public class TurretControl : MonoBehaviour
 		// mount is only assigned in SetReady and SetUpdated, so this captures a rest rotation only
 		// if one of them already ran; SetReady captures it again.
 		if (mount != null)
-			orgPos = mount.rotation;
+			orgRotation = mount.rotation;
 
 		// задаем положение точек ракеты
 		if (weaponType == 1)
@@ -295,7 +295,7 @@ public class TurretControl : MonoBehaviour
 			else 
 			{
 				if (rotatable)
-					mount.rotation = Quaternion.Slerp(mount.rotation, orgPos, Time.deltaTime);
+					mount.rotation = Quaternion.Slerp(mount.rotation, orgRotation, Time.deltaTime);
 				
 				// SelectTarget only accepts enemies closer than targetDistance, so this opens the
 				// full range for the next search.
@@ -515,7 +515,7 @@ public class TurretControl : MonoBehaviour
 				mount = mount1;
 			
 			// Update eases the mount back to this rotation when no target is held.
-			orgPos = mount.rotation;
+			orgRotation = mount.rotation;
 			
 			rsp = rsp1;
 			rocket = rocket1;

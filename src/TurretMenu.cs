@@ -9,7 +9,7 @@ using UnityEngine;
 [Serializable]
 public class TurretMenu : MonoBehaviour
 {
-	private GameObject t;
+	private GameObject turrets;
 
 	// hammer
 	public GUITexture green;
@@ -28,7 +28,7 @@ public class TurretMenu : MonoBehaviour
 
 	public virtual void Start()
 	{
-		t = GameObject.Find("Turrets");
+		turrets = GameObject.Find("Turrets");
 	}
 
 	public virtual void Update()
@@ -42,23 +42,23 @@ public class TurretMenu : MonoBehaviour
 		{
 			if (green.HitTest(Input.mousePosition))
 			{
-				t.SendMessage("AddTurret", "green");
+				turrets.SendMessage("AddTurret", "green");
 			}
 			else if (red.HitTest(Input.mousePosition))
 			{
-				t.SendMessage("AddTurret", "red");
+				turrets.SendMessage("AddTurret", "red");
 			}
 			else if (yellow.HitTest(Input.mousePosition))
 			{
-				t.SendMessage("AddTurret", "yellow");
+				turrets.SendMessage("AddTurret", "yellow");
 			}
 			else if (blue.HitTest(Input.mousePosition))
 			{
-				t.SendMessage("AddTurret", "blue");
+				turrets.SendMessage("AddTurret", "blue");
 			}
 			else if (morado.HitTest(Input.mousePosition))
 			{
-				t.SendMessage("AddTurret", "morado");
+				turrets.SendMessage("AddTurret", "morado");
 			}
 			// Any press closes the menu, whether or not a tower was built.
 			UnityEngine.Object.Destroy(this.gameObject);

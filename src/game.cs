@@ -70,7 +70,7 @@ public class game : MonoBehaviour {
 	GameObject money, magia, flags, waves;
 
 	GameObject pauseScreen;
-	GameObject onex;
+	GameObject holdit;
 	GameObject progressBar;
 	GameObject[] holes;
 
@@ -208,9 +208,9 @@ public class game : MonoBehaviour {
 					Instantiate (Resources.Load ("TurretMenu"), Vector3.zero, Quaternion.identity);
 					SetBaseActive(hit.transform, true);
 
-					onex = GameObject.Find ("holdit(Clone)");
-					if (onex != null)
-							Destroy (onex);
+					holdit = GameObject.Find ("holdit(Clone)");
+					if (holdit != null)
+							Destroy (holdit);
 
 					if (GlobalVars.sound == true)
 						audio.PlayOneShot (selectClip);
