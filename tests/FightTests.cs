@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 to 14, 16 and 18: the castle, waves, enemies, towers fighting, magic, a level's end, selection.</summary>
+/// <summary>The castle, waves, enemies, towers fighting, magic, a level's end, selection.</summary>
 public class FightTests : Playing
 {
 	static GameObject Finish { get { return GameObject.Find("Finish"); } }

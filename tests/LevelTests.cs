@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7, 8, 9, 15, 17, 19 and 20: a level's intro, towers, pause and speed, camera, hints, FPS.</summary>
+/// <summary>A level's intro, towers, pause and speed, camera, hints, FPS.</summary>
 public class LevelTests : Playing
 {
 	static Transform MainCamera { get { return GameObject.Find("MainCamera").transform; } }

@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Jobs 1 to 6: from the splash to a level's loading, through the host's scenes.</summary>
+/// <summary>From the splash to a level's loading, through the host's scenes.</summary>
 public class MenuTests
 {
 	readonly Host host = new Host();
