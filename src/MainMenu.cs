@@ -21,8 +21,7 @@ public class MainMenu : MonoBehaviour                       //AQUI SÓLO SE RIGE
 		useGUILayout = false;				//QUITAMOS EL GUILAYOUT
 		Time.timeScale = 1.0f; 				//REVIVIMOS LA ESCENA
 	 	
-	 	// -1 is SleepTimeout.NeverSleep.
-	 	Screen.sleepTimeout = (-1);			//QUE NO SE APAGUE LA PANTALLA
+	 	Screen.sleepTimeout = SleepTimeout.NeverSleep;			//QUE NO SE APAGUE LA PANTALLA
 		
 		// A texture limit of 2 draws textures at a quarter size. Widths from 855 to 1500 keep the
 		// default settings.

@@ -49,6 +49,11 @@ namespace UnityEngine
 		public static int width = 800, height = 480, sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public static class QualitySettings
 	{
 		public static int masterTextureLimit, antiAliasing;
