@@ -69,9 +69,9 @@ public class MagicHouse : MonoBehaviour
 		// five seconds.
 		if (game.levelName == "Level1" && !GlobalVars.magicPowerShowed && GlobalVars.mode == GlobalVars.MODE.Classic)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("MagicPowerHelp"), new Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), Quaternion.identity) as GameObject;
+			GameObject magicPowerHelp = UnityEngine.Object.Instantiate(Resources.Load("MagicPowerHelp"), new Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), Quaternion.identity) as GameObject;
 			GlobalVars.magicPowerShowed = true;
-			UnityEngine.Object.Destroy(gameObject, 5);
+			UnityEngine.Object.Destroy(magicPowerHelp, 5);
 		}
 		if (level0 != null)
 		{
@@ -98,11 +98,7 @@ public class MagicHouse : MonoBehaviour
 			updateLevel++;
 			Vector3 scale = this.transform.localScale;
 			scale.x += 0.1f;
-			this.transform.localScale = scale;
-			scale = this.transform.localScale;
 			scale.y += 0.1f;
-			this.transform.localScale = scale;
-			scale = this.transform.localScale;
 			scale.z += 0.1f;
 			this.transform.localScale = scale;
 		}

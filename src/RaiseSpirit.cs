@@ -10,7 +10,7 @@ public class RaiseSpirit : MonoBehaviour {
 	
 	public IEnumerator Raise()
 	{
-		float st = Time.time;
+		float startTime = Time.time;
 		
 		Renderer renderer = GetComponentInChildren<Renderer>();		//NECESITAMOS QUE EL FANTASMA CAMBIE DE COLOR ALPHA
 		
@@ -26,7 +26,7 @@ public class RaiseSpirit : MonoBehaviour {
 		
 		// The steps run per frame, not per second: at 60 fps the ghost rises 1.2 units, and alpha
 		// starting at 1 reaches 0 after 100 frames.
-		while(Time.time - st < 2)										//Y DURANTE 2 SEGUNDOS
+		while(Time.time - startTime < 2)										//Y DURANTE 2 SEGUNDOS
 		{
 		position = transform.position;									//QUE SUBA
 		position.y += 0.01f;

@@ -487,14 +487,14 @@ public class TurretControl : MonoBehaviour
 		{
 			// The hint appears 1 unit above the turret, only on Level1 in Classic mode, and only
 			// once while upgradeMenuShowed stays set.
-			GameObject p = GameObject.Instantiate(Resources.Load("UpgradeHelp"), 
-			                                      new Vector3(transform.position.x,
-			                                                  transform.position.y + 1,
-			                                                  transform.position.z), 
-			                                      Quaternion.identity) as GameObject;
+			GameObject upgradeHelp = GameObject.Instantiate(Resources.Load("UpgradeHelp"), 
+			                                                new Vector3(transform.position.x,
+			                                                            transform.position.y + 1,
+			                                                            transform.position.z), 
+			                                                Quaternion.identity) as GameObject;
 			GlobalVars.upgradeMenuShowed = true;
 			
-			Destroy(p, 5);
+			Destroy(upgradeHelp, 5);
 		}
 		
 		// The placeholder is swapped for the built visuals.

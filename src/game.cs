@@ -551,23 +551,23 @@ public class game : MonoBehaviour {
 
 	}
 
-	GameObject bs;
+	GameObject selected;
 	public void SetBaseActive(Transform @base, bool flag) {
-		bs = GameObject.Find ("Selected");
-		if (bs != null)
-			Destroy (bs);
+		selected = GameObject.Find ("Selected");
+		if (selected != null)
+			Destroy (selected);
 
 		if (@base != null) {
 			// A highlight with flag set is drawn 0.08 units above the base.
 			if (flag)
-				bs = Instantiate (Resources.Load ("BaseSelected"), new Vector3 (@base.position.x, @base.position.y + 0.08f, @base.position.z), @base.rotation) as GameObject;
+				selected = Instantiate (Resources.Load ("BaseSelected"), new Vector3 (@base.position.x, @base.position.y + 0.08f, @base.position.z), @base.rotation) as GameObject;
 			else
-				bs = Instantiate (Resources.Load ("BaseSelected"), new Vector3 (@base.position.x, @base.position.y , @base.position.z), @base.rotation) as GameObject;
+				selected = Instantiate (Resources.Load ("BaseSelected"), new Vector3 (@base.position.x, @base.position.y , @base.position.z), @base.rotation) as GameObject;
 			// Named so the next call can find it and remove it, which keeps only one highlight at
 			// a time.
-			bs.name = "Selected";
-			bs.transform.parent = @base;
-			bs = null;
+			selected.name = "Selected";
+			selected.transform.parent = @base;
+			selected = null;
 		}
 	}
 
