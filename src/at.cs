@@ -386,62 +386,52 @@ public class at : MonoBehaviour
 		{
 			if (slevel1.HitTest(Input.mousePosition) && slevel1.gameObject.active)
 			{
-				slevel1.gameObject.active = false;
 				// Loading reads GlobalVars.level to choose which "LevelN" scene to load.
 				GlobalVars.level = 1;
 				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel2.HitTest(Input.mousePosition) && slevel2.gameObject.active)
 			{
-				slevel2.gameObject.active = false;
 				GlobalVars.level = 2;
 				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel3.HitTest(Input.mousePosition) && slevel3.gameObject.active)
 			{
-				slevel3.gameObject.active = false;
 				GlobalVars.level = 3;
 				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel4.HitTest(Input.mousePosition) && slevel4.gameObject.active)
 			{
-				slevel4.gameObject.active = false;
 				GlobalVars.level = 4;
 				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel5.HitTest(Input.mousePosition) && slevel5.gameObject.active)
 			{
-				slevel5.gameObject.active = false;
 				GlobalVars.level = 5;
 				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel6.HitTest(Input.mousePosition) && slevel6.gameObject.active)
 			{
-				slevel6.gameObject.active = false;
 				GlobalVars.level = 6;
 				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel7.HitTest(Input.mousePosition) && slevel7.gameObject.active)
 			{
-				slevel7.gameObject.active = false;
 				GlobalVars.level = 7;
 				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel8.HitTest(Input.mousePosition) && slevel8.gameObject.active)
 			{
-				slevel8.gameObject.active = false;
 				GlobalVars.level = 8;
 				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (slevel9.HitTest(Input.mousePosition) && slevel9.gameObject.active)
 			{
-				slevel9.gameObject.active = false;
 				GlobalVars.level = 9;
 				UnityEngine.Object.Instantiate(Resources.Load("help"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			else if (senciclop.HitTest(Input.mousePosition) && senciclop.gameObject.active)
 			{
-				senciclop.gameObject.active = false;
 				UnityEngine.Object.Instantiate(Resources.Load("enciclopedia"), new Vector3(0.5f, -1, 9), Quaternion.identity);
 			}
 			// Every release drops the lit overlays, so dragging off a button cancels it.
