@@ -122,7 +122,7 @@ public class ZoomPan : MonoBehaviour
 			
 				// maxDistance is the closest allowed distance, e.g. a start distance of 10 gives
 				// 7; pinching in stops below 7 and pinching out stops above 10.
-				if ((step > 0 && distance < maxDistance) || (step < 0 && distance > minDistance))
+				if (PastLimit(step))
 				{
 					step = 0f;
 				}
@@ -151,9 +151,18 @@ public class ZoomPan : MonoBehaviour
 		// приближение по клавиатуре
 		// Keys keep to the pinch's limits, and count only once StartZoom has set them.
 		float key = Input.GetAxis("Vertical");
-		if (!isZoom || (key > 0 && distance < maxDistance) || (key < 0 && distance > minDistance))
+		if (!isZoom || PastLimit(key))
 			key = 0f;
 		transform.Translate(Vector3.forward * key * Time.deltaTime * smoothZoomSpeed * 3);
+	}
+
+	/// <summary>
+	/// True once the camera has passed the near limit, for a move forward (positive), or the far
+	/// limit, for a move back. StartZoom sets both; distance is LateUpdate's last measure.
+	/// </summary>
+	private bool PastLimit(float direction)
+	{
+		return (direction > 0 && distance < maxDistance) || (direction < 0 && distance > minDistance);
 	}
 
 	/// <summary>
